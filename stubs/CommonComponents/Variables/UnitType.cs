@@ -40,14 +40,11 @@ namespace CalroVex.CommonComponents.Variables
         }
 
         /// <summary>
-        /// Gets the factor and offset of known units; null or empty units are the base units.
+        /// Gets the factor and offset of known units, or null for unknown ones; null or empty units are the base units.
         /// </summary>
-        public bool TryGetUnits(string units, out double factor, out double offset)
+        public Tuple<double, double> GetConversion(string units)
         {
-            bool known = _units.TryGetValue(String.IsNullOrEmpty(units) ? _baseUnits : units, out Tuple<double, double> conversion);
-            factor = known ? conversion.Item1 : 1;
-            offset = known ? conversion.Item2 : 0;
-            return known;
+            return _units.TryGetValue(String.IsNullOrEmpty(units) ? _baseUnits : units, out Tuple<double, double> conversion) ? conversion : null;
         }
     }
 

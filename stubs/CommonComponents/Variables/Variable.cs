@@ -51,7 +51,7 @@ namespace CalroVex.CommonComponents.Variables
         /// <inheritdoc />
         public ValueSettings? GetUnitsSettings(string units)
         {
-            if (UnitType == null || !UnitType.TryGetUnits(units, out _, out _))
+            if (UnitType?.GetConversion(units) == null)
                 return null;
 
             return new ValueSettings(units);
@@ -61,20 +61,16 @@ namespace CalroVex.CommonComponents.Variables
         /// <remarks>The stand-in leaves the preferences unused.</remarks>
         public double ConvertToDisplay(double value, ValueSettings settings, IVariablePreferences preferences)
         {
-            if (UnitType == null || !UnitType.TryGetUnits(settings.Units, out double factor, out double offset))
-                return value;
-
-            return value * factor + offset;
+            Tuple<double, double> conversion = UnitType?.GetConversion(settings.Units);
+            return conversion == null ? value : value * conversion.Item1 + conversion.Item2;
         }
 
         /// <inheritdoc />
         /// <remarks>The stand-in leaves the preferences unused.</remarks>
         public double ConvertFromDisplay(double value, ValueSettings settings, IVariablePreferences preferences)
         {
-            if (UnitType == null || !UnitType.TryGetUnits(settings.Units, out double factor, out double offset))
-                return value;
-
-            return (value - offset) / factor;
+            Tuple<double, double> conversion = UnitType?.GetConversion(settings.Units);
+            return conversion == null ? value : (value - conversion.Item2) / conversion.Item1;
         }
 
         /// <inheritdoc />

@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using CalroVex.InstrumentSupport;
 using CalroVex.MercuryCommonSignalsService.Classes;
@@ -38,10 +39,10 @@ namespace CalroVex.MercuryCommonSignalsService
             Container
                 .RegisterType<ISignalsDictionary, SignalsDictionary>();
 
-            // The empty InjectionConstructor makes Unity use the parameterless Dictionary
-            // constructor, so every resolve yields an empty map.
+            // The empty InjectionConstructor makes Unity use the parameterless ConcurrentDictionary
+            // constructor, so every resolve yields an empty map that concurrent callers may share.
             Container
-                .RegisterType<IDictionary<MercuryInstrumentTypes, ISignalsDictionary>, Dictionary<MercuryInstrumentTypes, ISignalsDictionary>>(
+                .RegisterType<IDictionary<MercuryInstrumentTypes, ISignalsDictionary>, ConcurrentDictionary<MercuryInstrumentTypes, ISignalsDictionary>>(
                     new InjectionConstructor());
 
             // Registered as a container singleton so every consumer shares one set of

@@ -30,8 +30,8 @@ namespace CalroVex.MercuryCommonSignalsService.Classes
             if (variablesHandler is null)
                 throw new ArgumentNullException(nameof(variablesHandler));
 
-            // The check and the later TryAdd are separate steps, so two racing callers may both
-            // build a variable.
+            // The check and the later GetOrAdd are separate steps, so two racing callers may both
+            // build a variable; GetOrAdd hands both the one stored.
             if (ContainsKey(key))
                 return this[key];
 
@@ -40,9 +40,7 @@ namespace CalroVex.MercuryCommonSignalsService.Classes
                 return null;
             try
             {
-                // If TryAdd loses a race it returns false, and the caller still gets the variable
-                // it built, which is not the one stored.
-                TryAdd(key, variable);
+                variable = GetOrAdd(key, variable);
             }
             catch
             {

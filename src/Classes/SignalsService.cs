@@ -97,19 +97,17 @@ namespace CalroVex.MercuryCommonSignalsService.Classes
             // The name override is attached to the shared variable from VariablesManager, so it
             // applies to every user of that variable.
             Variable variable = VariablesManager.Instance.FindVariable(id);
-            // Only the empty string means no override; a null name goes through and is added as an
-            // override.
-            if (variableNameOverride != "")
+            // A null or empty name means no override, and a key that is there already keeps its
+            // variable without adding another override.
+            if (!String.IsNullOrEmpty(variableNameOverride) && !ContainsKey(instrumentType, key))
             {
-                // Each call adds a new override with a fresh Guid, so repeated Adds with a name
-                // pile up overrides.
                 VariableOverride variableOverride = new VariableOverride(Guid.NewGuid());
                 variableOverride.AddSetting(OverrideSetting.Name, variableNameOverride);
                 variable._variableOverrideCollection.AddOverride(variableOverride, AllowDuplicateIds.No);
             }
 
-            // The Contains-then-add steps on a plain Dictionary are not atomic, so concurrent
-            // first Adds for one instrument type can collide in Dictionary.Add.
+            // Concurrent first Adds for one instrument type may each resolve a dictionary; the lock
+            // below stores only the first.
             if (Dictionary.ContainsKey(instrumentType))
                 return Dictionary[instrumentType].Add(key, variablesHandler, id, unitsString, description, metaData);
 
@@ -121,7 +119,9 @@ namespace CalroVex.MercuryCommonSignalsService.Classes
                                    new Unity.Resolution.ParameterOverride("factory", Factory)
                                });
 
-            Dictionary.Add(instrumentType, dictionary);
+            lock (Dictionary)
+                if (!Dictionary.ContainsKey(instrumentType))
+                    Dictionary.Add(instrumentType, dictionary);
 
             return Dictionary[instrumentType].Add(key, variablesHandler, id, unitsString, description, metaData);
         }
@@ -248,16 +248,15 @@ namespace CalroVex.MercuryCommonSignalsService.Classes
         /// </returns>
         public ICollection<int> Keys(MercuryInstrumentTypes instrumentType)
         {
-            // Keys and GetEnumerator throw KeyNotFoundException for an instrument type with
-            // nothing added yet.
-            return Dictionary[instrumentType].Keys;
+            // An instrument type with nothing added yet has no keys, as Find and ContainsKey treat it.
+            return Dictionary.ContainsKey(instrumentType) ? Dictionary[instrumentType].Keys : Array.Empty<int>();
         }
 
         /// <inheritdoc cref="ISignalsService" />
         /// <returns>KeyValuePair collection</returns>
         public IEnumerable<KeyValuePair<int, IMercuryVariable>> GetEnumerator(MercuryInstrumentTypes instrumentType)
         {
-            return Dictionary[instrumentType];
+            return Dictionary.ContainsKey(instrumentType) ? Dictionary[instrumentType] : (IEnumerable<KeyValuePair<int, IMercuryVariable>>)Array.Empty<KeyValuePair<int, IMercuryVariable>>();
         }
 
         /// <inheritdoc cref="ISignalsService" />

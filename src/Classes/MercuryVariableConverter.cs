@@ -92,15 +92,15 @@ namespace CalroVex.MercuryCommonSignalsService.Classes
 
             // The order matters only when two markers round to the same float; the first match
             // wins.
-            if (Test(ref status, ref value, Constants.SmFltDne, Double.NaN, ResultsValueStoredFlags.Dne)) 
+            if (TryReplaceMarker(ref status, ref value, Constants.SmFltDne, Double.NaN, ResultsValueStoredFlags.Dne)) 
                 return status;
 
             // The infinity marker becomes the finite SystemInfinity value, not
             // Double.PositiveInfinity.
-            if (Test(ref status, ref value, Constants.SmFltInf, Constants.SystemInfinity, ResultsValueStoredFlags.Infinity)) 
+            if (TryReplaceMarker(ref status, ref value, Constants.SmFltInf, Constants.SystemInfinity, ResultsValueStoredFlags.Infinity)) 
                 return status;
 
-            if (Test(ref status, ref value, Constants.SmFltNan, Double.NaN, ResultsValueStoredFlags.Nan)) 
+            if (TryReplaceMarker(ref status, ref value, Constants.SmFltNan, Double.NaN, ResultsValueStoredFlags.Nan)) 
                 return status;
 
             // Any other value at or above SmFltMax, such as 5e37 or one that overflows float,
@@ -110,15 +110,15 @@ namespace CalroVex.MercuryCommonSignalsService.Classes
         }
 
         /// <summary>
-		/// Takes steps necessary to perform a required test.
+		/// Replaces the value and sets the flag when the value is the given marker.
 		/// </summary>
 		/// <param name="flag">The flag.</param>
 		/// <param name="value">The value.</param>
-		/// <param name="constant">The constant.</param>
+		/// <param name="constant">The marker.</param>
 		/// <param name="errValue">The error value.</param>
 		/// <param name="errFlag">The error flag.</param>
-		/// <returns>result of task</returns>
-		protected virtual bool Test(ref ResultsValueStoredFlags flag, ref double value, double constant, double errValue, ResultsValueStoredFlags errFlag)
+		/// <returns>whether the value was the marker</returns>
+		protected virtual bool TryReplaceMarker(ref ResultsValueStoredFlags flag, ref double value, double constant, double errValue, ResultsValueStoredFlags errFlag)
         {
             // Both sides are narrowed to float, so a double within float rounding of the marker
             // still matches.

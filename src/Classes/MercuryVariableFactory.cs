@@ -100,15 +100,12 @@ namespace CalroVex.MercuryCommonSignalsService.Classes
 
             // The override names must match the MercuryVariable constructor parameter names
             // exactly, or Unity ignores the override and tries to resolve the type itself.
-            var mercuryVariable = Container.Resolve<IMercuryVariable>(new ParameterOverride(nameof(variablesHandler), variablesHandler),
-                                                                     new ParameterOverride(nameof(variableDisplay), variableDisplay),
-                                                                     new ParameterOverride(nameof(description), description),
-                                                                     new ParameterOverride(nameof(baseUnits), baseUnits),
-                                                                     new ParameterOverride(nameof(valueSettings), new InjectionParameter<ValueSettings?>(valueSettings)),
-                                                                     new ParameterOverride(nameof(metaData), metaData ?? 0));
-
-            return mercuryVariable;
-
+            return Container.Resolve<IMercuryVariable>(new ParameterOverride(nameof(variablesHandler), variablesHandler),
+                                                       new ParameterOverride(nameof(variableDisplay), variableDisplay),
+                                                       new ParameterOverride(nameof(description), description),
+                                                       new ParameterOverride(nameof(baseUnits), baseUnits),
+                                                       new ParameterOverride(nameof(valueSettings), new InjectionParameter<ValueSettings?>(valueSettings)),
+                                                       new ParameterOverride(nameof(metaData), metaData ?? 0));
         }
         #endregion
     }
